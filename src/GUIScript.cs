@@ -143,7 +143,7 @@ public class GUIScript:MonoBehaviour{
 			}
 			if(Physics.Raycast(this.transform.position,this.transform.forward,out tweest,50)){
 				if( tweest.transform.tag=="play" ||  tweest.transform.tag=="info" || tweest.transform.tag=="tutorial" || tweest.transform.tag=="exit"  || tweest.transform.tag=="dart"){
-					if(!treffer){
+					if(!treffer || temptransform==null){
 						treffer=true;
 						tempposition= tweest.transform.position;
 						temprotation= tweest.transform.rotation;
@@ -487,7 +487,7 @@ public class GUIScript:MonoBehaviour{
 	 public IEnumerator StartShoot(int power1){
 				anim.SetBool("Shoot", true);
 				schleuderstein.gameObject.active=false;
-				((DartShadow)shoot.gameObject.GetComponent("DartShadow")).Shoot(power1);
+				((Shooter)shoot.gameObject.GetComponent("Shooter")).Shoot(power1);
 				downcounting=false;
 				Handheld.Vibrate();
 				yield return new WaitForSeconds(0.4f);

@@ -23,11 +23,11 @@ public class Rotation : MonoBehaviour
     public virtual IEnumerator Start()
     {
         Input.compass.enabled = true;
+        this.UpdateCameraBaseRotation();
         yield return new WaitForSeconds(0.5f);
         Input.gyro.enabled = true;
         // Calibration must be set before the reference rotation, which inverts it.
         this.UpdateCalibration();
-        this.UpdateCameraBaseRotation();
         this.RecalculateReferenceRotation();
     }
     
