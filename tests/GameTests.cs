@@ -70,7 +70,7 @@ public class GameTests
         Assert.True(Shows("Explosion") && !Shows("Enemy"));
         Game.Wait(17);
         Assert.Contains("hearts: 4", Game.Seen());
-        while (gui.lifes > 0) Engine.Frame();
+        Until(() => gui.lifes < 1);
         Engine.Frame();
         Assert.Equal("New Highscore!", Find("Best").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(1, PlayerPrefs.GetInt("heighScore"));
@@ -105,7 +105,7 @@ public class GameTests
     public void ALowerScoreShowsTheHighscoreAndKeepsItThenTiltGoesToTheMenu()
     {
         GUIScript gui = Open("play", ("heighScore", 5));
-        while (gui.lifes > 0) Engine.Frame();
+        Until(() => gui.lifes < 1);
         Game.Wait(0.1f);
         Assert.Contains("[Best] Highscore: 5", Game.Seen());
         Assert.Equal(5, PlayerPrefs.GetInt("heighScore"));
@@ -117,7 +117,7 @@ public class GameTests
     /// <summary>Waits for the next shot and shoots, when the meter shows at least 6.</summary>
     static void Shoot(GUIScript gui)
     {
-        while (gui.wait || gui.tempinput || gui.gamestate != 4 || gui.power < 6) Engine.Frame();
+        Until(() => !gui.wait && !gui.tempinput && gui.gamestate == 4 && gui.power >= 6);
         Game.Trigger();
     }
 

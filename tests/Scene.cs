@@ -28,6 +28,12 @@ static class Scene
         return gui;
     }
 
+    /// <summary>Runs frames until done, two minutes of game at most.</summary>
+    public static void Until(System.Func<bool> done)
+    {
+        for (int i = 0; !done() && i < 7200; i++) Engine.Frame();
+    }
+
     public static GameObject Find(string name) => Engine.Live.FirstOrDefault(o => o.name == name);
     public static bool Shows(string name) => Find(name) != null;
 }
