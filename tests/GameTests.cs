@@ -54,6 +54,11 @@ public class GameTests
             Assert.True(Shows(screen) && !Shows("Menu"));
             Game.Tilt();
             Assert.True(Shows("Menu") && !Shows(screen));
+            // Back on the menu with the gaze still on the item: it answers again.
+            Game.Wait(0.1f);
+            Game.Trigger();
+            Assert.True(Shows(screen));
+            Game.Tilt();
         }
     }
 
