@@ -50,6 +50,8 @@ namespace UnityEngine
             Time.timeScale = 1;
             PlayerPrefs.values.Clear();
             Input.keysUp.Clear();
+            Input.acceleration = Vector3.zero;
+            Input.gyro.attitude = Quaternion.identity;
             Application.hasQuit = false;
             Cardboard.SDK = new Cardboard();
         }

@@ -72,7 +72,6 @@ public class ComponentTests
         ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
         Frames(60);
         Assert.True(ball.transform.position.z > 1 && ball.transform.position.x == moved.x);
-        Input.acceleration = Vector3.zero;
     }
 
     [Fact]
@@ -102,6 +101,5 @@ public class ComponentTests
         Frames(100);
         Assert.Equal(60, rotation.transform.eulerAngles.y, 2);
         Assert.Equal(0, rotation.transform.eulerAngles.x, 2);
-        Input.gyro.attitude = Quaternion.identity;
     }
 }
