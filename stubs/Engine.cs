@@ -78,14 +78,14 @@ namespace UnityEngine
             pending.Clear();
         }
 
-        internal static IEnumerable<T> LiveComponents<T>() => Live.SelectMany(o => o.components.OfType<T>()).ToList();
+        internal static List<T> LiveComponents<T>() => Live.SelectMany(o => o.components.OfType<T>()).ToList();
         static IEnumerable<MonoBehaviour> Scripts() => LiveComponents<MonoBehaviour>();
         static bool Runs(MonoBehaviour s) => s.enabled && s.gameObject.live;
 
         static void Physics()
         {
             foreach (Rigidbody body in LiveComponents<Rigidbody>()) body.transform.position += body.velocity * Time.deltaTime;
-            var colliders = LiveComponents<Collider>().ToList();
+            var colliders = LiveComponents<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
