@@ -34,9 +34,9 @@ public class Bullet : MonoBehaviour
 		{
 			RaycastHit hit;
 			hit = default(RaycastHit);
-			// The ray starts at the previous frame's position and is as long as the distance moved
-			// since then.
-			if (Physics.Raycast(lastposition, lastposition - ((Component)this).transform.position, out hit, Vector3.Distance(lastposition, ((Component)this).transform.position)))
+			// The ray runs back from the current position to the previous frame's position, over
+			// the path moved since then.
+			if (Physics.Raycast(((Component)this).transform.position, lastposition - ((Component)this).transform.position, out hit, Vector3.Distance(lastposition, ((Component)this).transform.position)))
 			{
 				// Only these tags count. Each one is also a whole number that int.Parse turns into
 				// the points awarded.

@@ -98,12 +98,16 @@ public class PartsTests
         Assert.Equal(1, gui.scheibe.GetComponent<AudioSource>().plays);
         Assert.True(stone.gameObject == null);
 
+        // A ring that the weak stone reaches in the last frame of its three seconds.
+        GameObject ring = new GameObject("Ring") { tag = "2" };
+        ring.AddComponent<Collider>().size = new Vector3(1, 1, 0.01f);
+        ring.transform.position = from + heading * 14.96f;
         gui.shoot.GetComponent<Shooter>().Shoot(1);
         stone = Find("Bullet").transform;
         Game.Wait(2.9f);
-        Assert.True(stone.gameObject);
+        Assert.True(stone.gameObject && gui.score4 == 12);
         Game.Wait(0.2f);
-        Assert.True(stone.gameObject == null && gui.score4 == 12);
+        Assert.True(stone.gameObject == null && gui.score4 == 14);
     }
 
     [Fact]
