@@ -13,11 +13,6 @@ public class ComponentTests
 
     static T On<T>(Vector3 position = default) where T : Component, new() => At(position).gameObject.AddComponent<T>();
 
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++) Engine.Frame();
-    }
-
     [Fact]
     public void FollowTransformTakesItsTargetsPlaceAndFacingWhenAsked()
     {
@@ -27,7 +22,7 @@ public class ComponentTests
         FollowTransform facing = On<FollowTransform>(), placed = On<FollowTransform>();
         facing.targetTransform = placed.targetTransform = target;
         facing.faceForward = true;
-        Frames(1);
+        Engine.Frame();
         Assert.Equal(target.position, facing.transform.position);
         Assert.Equal(target.position, placed.transform.position);
         Assert.Equal(0, Vector3.Distance(target.forward, facing.transform.forward), 4);
@@ -41,7 +36,7 @@ public class ComponentTests
         ObliqueNear near = On<ObliqueNear>(new Vector3(0, 1, 0));
         Camera camera = near.gameObject.AddComponent<Camera>();
         near.plane = At(new Vector3(0, -2, 0));
-        Frames(1);
+        Engine.Frame();
         foreach (Vector3 point in new[] { new Vector3(1, -2, 5), new Vector3(-3, -2, 20) })
         {
             Vector3 seen = camera.worldToCameraMatrix.MultiplyPoint(point);
@@ -59,7 +54,7 @@ public class ComponentTests
         ball.gameObject.AddComponent<Collider>();
         ball.speed = 600;
         Input.acceleration = new Vector3(0, -1, 0);
-        Frames(60);
+        Game.Wait(1);
         Vector3 moved = ball.transform.position;
         Assert.True(moved.x > 1 && moved.y == 0 && moved.z == 0);
         // A circumference of pi a turn: the angle in radians is twice the way rolled.
@@ -70,7 +65,7 @@ public class ComponentTests
 
         Input.acceleration = new Vector3(1, 0, 0);
         ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
-        Frames(60);
+        Game.Wait(1);
         Assert.True(ball.transform.position.z > 1 && ball.transform.position.x == moved.x);
     }
 
@@ -79,8 +74,8 @@ public class ComponentTests
     {
         Engine.Reset();
         Rotate rotate = On<Rotate>();
-        Frames(60);
-        Assert.Equal(new Vector3(0, 1, 0).y, rotate.transform.eulerAngles.y, 3);
+        Game.Wait(1);
+        Assert.Equal(1, rotate.transform.eulerAngles.y, 3);
         Assert.Equal(0, rotate.transform.eulerAngles.x, 3);
     }
 
@@ -92,13 +87,13 @@ public class ComponentTests
         rotation.transform.rotation = Quaternion.Euler(0, 90, 0);
         // The phone held upright in the viewer, facing its heading.
         Input.gyro.attitude = new Quaternion(0.70710677f, 0, 0, 0.70710677f);
-        Frames(120);
+        Game.Wait(2);
         Assert.Equal(90, rotation.transform.eulerAngles.y, 2);
         // Turned 30 degrees to the left: a fifth of the way in the first frame, then all of it.
         Input.gyro.attitude = Quaternion.Euler(0, 0, 30) * Input.gyro.attitude;
-        Frames(1);
+        Engine.Frame();
         Assert.Equal(84, rotation.transform.eulerAngles.y, 2);
-        Frames(100);
+        Game.Wait(2);
         Assert.Equal(60, rotation.transform.eulerAngles.y, 2);
         Assert.Equal(0, rotation.transform.eulerAngles.x, 2);
     }
