@@ -25,7 +25,7 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)this).GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().Play();
 	}
 
 	public virtual void Update()
@@ -33,32 +33,31 @@ public class Bullet : MonoBehaviour
 		if (!stop)
 		{
 			RaycastHit hit;
-			hit = default(RaycastHit);
 			// The ray runs back from the current position to the previous frame's position, over
 			// the path moved since then.
-			if (Physics.Raycast(((Component)this).transform.position, lastposition - ((Component)this).transform.position, out hit, Vector3.Distance(lastposition, ((Component)this).transform.position)))
+			if (Physics.Raycast(transform.position, lastposition - transform.position, out hit, Vector3.Distance(lastposition, transform.position)))
 			{
 				// Only these tags count. Each one is also a whole number that int.Parse turns into
 				// the points awarded.
-				if (((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag == "1" || ((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag == "2" || ((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag == "4" || ((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag == "6" || ((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag == "8" || ((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag == "12")
+				if (hit.transform.tag == "1" || hit.transform.tag == "2" || hit.transform.tag == "4" || hit.transform.tag == "6" || hit.transform.tag == "8" || hit.transform.tag == "12")
 				{
 					// Set first so no later frame scores this bullet again. Destroy only takes
 					// effect at the end of the frame.
 					stop = true;
-					Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Hit ", int.Parse(((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag)));
-					((ScoreKeeper)((Component)scheibe).gameObject.GetComponent(typeof(ScoreKeeper))).AddPoints(int.Parse(((Component)((Component)((RaycastHit)hit).transform).gameObject.transform).gameObject.tag));
-					((Component)this).transform.position = ((RaycastHit)hit).transform.position;
-					UnityEngine.Object.Destroy(((Component)this).gameObject);
+					Debug.Log("Hit " + int.Parse(hit.transform.tag));
+					((ScoreKeeper)scheibe.gameObject.GetComponent(typeof(ScoreKeeper))).AddPoints(int.Parse(hit.transform.tag));
+					transform.position = hit.transform.position;
+					UnityEngine.Object.Destroy(gameObject);
 				}
 			}
-			lastposition = ((Component)this).transform.position;
+			lastposition = transform.position;
 			time += Time.deltaTime;
 			// At the default speed of 5, a bullet travels about 15 units in its 3 seconds of life.
 			if (time > 3f)
 			{
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
-			((Component)this).transform.Translate(Vector3.forward * Time.deltaTime * speed);
+			transform.Translate(Vector3.forward * Time.deltaTime * speed);
 		}
 	}
 

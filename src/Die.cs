@@ -14,8 +14,8 @@ public class Die : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		yield return (object)new WaitForSeconds(1);
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		yield return new WaitForSeconds(1);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Update()

@@ -27,9 +27,9 @@ public class Enemy : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		// This path starts with "/", so the object is looked up from the scene root.
-		player = ((Component)this).transform.Find("/CardboardMain/Head/Main Camera");
+		player = transform.Find("/CardboardMain/Head/Main Camera");
 		// The random first delay keeps enemies that spawn together from playing in sync.
-		yield return (object)new WaitForSeconds(UnityEngine.Random.Range(0f, 2f));
+		yield return new WaitForSeconds(UnityEngine.Random.Range(0f, 2f));
 		this.StartCoroutine(PlaySound());
 	}
 
@@ -40,19 +40,19 @@ public class Enemy : MonoBehaviour
 			sound = false;
 			this.StartCoroutine(PlaySound());
 		}
-		((Component)this).transform.Translate(Vector3.forward * Time.deltaTime * speed);
+		transform.Translate(Vector3.forward * Time.deltaTime * speed);
 		// This is measured from the world origin, not from the player transform.
-		distance = Vector3.Distance(((Component)this).transform.position, new Vector3(0, 0, 0));
+		distance = Vector3.Distance(transform.position, Vector3.zero);
 		// An enemy closer than 4 units costs one life and is removed.
 		if (distance >= 4)
 		{
 			return;
 		}
-		((GUIScript)((Component)player).gameObject.GetComponent(typeof(GUIScript))).lifes -= 1;
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
-		if (((GUIScript)((Component)player).gameObject.GetComponent(typeof(GUIScript))).lifes < 1)
+		((GUIScript)player.gameObject.GetComponent(typeof(GUIScript))).lifes -= 1;
+		UnityEngine.Object.Destroy(gameObject);
+		if (((GUIScript)player.gameObject.GetComponent(typeof(GUIScript))).lifes < 1)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -61,18 +61,17 @@ public class Enemy : MonoBehaviour
 		Debug.Log("Treffer");
 		if (collision.gameObject.tag == "Bullet")
 		{
-			((GUIScript)((Component)player).gameObject.GetComponent(typeof(GUIScript))).score += 1;
-			Transform enemie;
-			enemie = (Transform)UnityEngine.Object.Instantiate(prefab, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			((GUIScript)player.gameObject.GetComponent(typeof(GUIScript))).score += 1;
+			UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation);
 			UnityEngine.Object.Destroy(collision.gameObject);
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
 	public virtual IEnumerator PlaySound()
 	{
-		((Component)this).GetComponent<AudioSource>().Play();
-		yield return (object)new WaitForSeconds(UnityEngine.Random.Range(1f, 3.5f));
+		GetComponent<AudioSource>().Play();
+		yield return new WaitForSeconds(UnityEngine.Random.Range(1f, 3.5f));
 		// Update sees this flag and starts the next sound, so the sound repeats every 1 to 3.5
 		// seconds.
 		sound = true;

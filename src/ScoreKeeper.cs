@@ -23,8 +23,8 @@ public class ScoreKeeper : MonoBehaviour
 	/// </summary>
 	public virtual void AddPoints(int points)
 	{
-		((GUIScript)((Component)player).gameObject.GetComponent(typeof(GUIScript))).score4 += points;
-		((Component)this).GetComponent<AudioSource>().Play();
+		((GUIScript)player.gameObject.GetComponent(typeof(GUIScript))).score4 += points;
+		GetComponent<AudioSource>().Play();
 	}
 
 	/// <summary>
@@ -32,7 +32,7 @@ public class ScoreKeeper : MonoBehaviour
 	/// </summary>
 	public virtual void LevelUp()
 	{
-		((Component)this).transform.position -= ((Component)this).transform.forward * 15;
+		transform.position -= transform.forward * 15;
 	}
 
 	public virtual void Main()
