@@ -29,7 +29,7 @@ public class EnemieSpawner : MonoBehaviour
 
 	public virtual void Start()
 	{
-		temprotation = ((Component)this).transform.rotation;
+		temprotation = transform.rotation;
 	}
 
 	public virtual void Update()
@@ -37,16 +37,13 @@ public class EnemieSpawner : MonoBehaviour
 		timer += Time.deltaTime;
 		if (timer > nextenemy)
 		{
-			Quaternion rotation;
-			rotation = temprotation;
 			// Pitch varies by -20 to 40 degrees and yaw by ±60 from the starting rotation.
-			rotation = Quaternion.Euler(rotation.eulerAngles.x + UnityEngine.Random.Range(-20f, 40f), rotation.eulerAngles.y + UnityEngine.Random.Range(-60f, 60f), rotation.eulerAngles.z);
-			Transform enemie;
-			enemie = (Transform)UnityEngine.Object.Instantiate(prefab, ((Component)this).transform.position, rotation);
+			Quaternion rotation = Quaternion.Euler(temprotation.eulerAngles.x + UnityEngine.Random.Range(-20f, 40f), temprotation.eulerAngles.y + UnityEngine.Random.Range(-60f, 60f), temprotation.eulerAngles.z);
+			Transform enemy = (Transform)UnityEngine.Object.Instantiate(prefab, transform.position, rotation);
 			// The enemy starts 50 units back along its heading, so moving forward brings it toward
 			// the spawner.
-			enemie.position -= enemie.forward * 50;
-			array.Add(((Component)enemie).gameObject);
+			enemy.position -= enemy.forward * 50;
+			array.Add(enemy.gameObject);
 			timer = 0;
 			if (nextenemy > 3)
 			{
@@ -62,12 +59,9 @@ public class EnemieSpawner : MonoBehaviour
 		}
 		if (array.length > 0)
 		{
-			Transform arrowdistx;
-			arrowdistx = null;
-			float dist;
-			dist = 100;
-			int i;
-			for (i = 0; i < array.length; i++)
+			Transform nearest = null;
+			float dist = 100;
+			for (int i = 0; i < array.length; i++)
 			{
 				// Destroyed enemies compare equal to null. They are removed, and i steps back so
 				// the next entry is not skipped.
@@ -77,18 +71,17 @@ public class EnemieSpawner : MonoBehaviour
 					i--;
 					continue;
 				}
-				GameObject o;
-				o = array[i] as GameObject;
+				GameObject o = array[i] as GameObject;
 				// Picks the nearest enemy that is more than 6 and less than 100 units away.
 				if (!(((Enemy)o.GetComponent(typeof(Enemy))).distance >= dist) && !(((Enemy)o.GetComponent(typeof(Enemy))).distance <= 6))
 				{
 					dist = ((Enemy)o.GetComponent(typeof(Enemy))).distance;
-					arrowdistx = o.transform;
+					nearest = o.transform;
 				}
 			}
-			if (arrowdistx != null)
+			if (nearest != null)
 			{
-				((Component)arrow).transform.LookAt(new Vector3(((Component)arrowdistx).transform.position.x, ((Component)arrow).transform.position.y, ((Component)arrowdistx).transform.position.z));
+				arrow.LookAt(new Vector3(nearest.position.x, arrow.position.y, nearest.position.z));
 			}
 		}
 	}
@@ -100,10 +93,7 @@ public class EnemieSpawner : MonoBehaviour
 		{
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[0], null))
 			{
-				object o;
-				o = array[0];
-				o = ((!(o is UnityEngine.Object)) ? Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(UnityEngine.Object)) : ((object)o));
-				UnityEngine.Object.Destroy((UnityEngine.Object)o);
+				UnityEngine.Object.Destroy((UnityEngine.Object)array[0]);
 			}
 		}
 	}
