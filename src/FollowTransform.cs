@@ -9,7 +9,7 @@ public class FollowTransform : MonoBehaviour
     public bool faceForward;
     private Transform thisTransform;
     public FollowTransform() {}
-    public virtual void Start() => this.thisTransform = ((Component) this).transform;
+    public virtual void Start() => this.thisTransform = this.transform;
 
     /// <summary>
     /// targetTransform must be assigned, or this throws every frame.

@@ -38,14 +38,14 @@ public class ObliqueNear : MonoBehaviour
 
     public virtual void OnPreCull()
     {
-        Matrix4x4 a = ((Component) this).GetComponent<Camera>().projectionMatrix;
-        Matrix4x4 q = ((Component) this).GetComponent<Camera>().worldToCameraMatrix;
-        Vector3 w = q.MultiplyPoint(this.plane.position);
-        Vector3 x = q.MultiplyVector(-Vector3.up);
-        x.Normalize();
-        Vector4 y = (Vector4) x;
+        Matrix4x4 projection = this.GetComponent<Camera>().projectionMatrix;
+        Matrix4x4 worldToCamera = this.GetComponent<Camera>().worldToCameraMatrix;
+        Vector3 point = worldToCamera.MultiplyPoint(this.plane.position);
+        Vector3 normal = worldToCamera.MultiplyVector(-Vector3.up);
+        normal.Normalize();
+        Vector4 clipPlane = normal;
         // The plane passes through plane.position with a downward normal.
-        y.w = -Vector3.Dot(x, w);
-        ((Component) this).GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix(a, y);
+        clipPlane.w = -Vector3.Dot(normal, point);
+        this.GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix(projection, clipPlane);
     }
 }

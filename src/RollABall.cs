@@ -15,8 +15,8 @@ public class RollABall : MonoBehaviour
     public virtual void Start()
     {
         // Circumference from the collider's x extent as radius, e.g. 0.5 gives about 3.14.
-        this.circ = 6.2831855f * ((Component) this).GetComponent<Collider>().bounds.extents.x;
-        this.previousPosition = ((Component) this).transform.position;
+        this.circ = 6.2831855f * this.GetComponent<Collider>().bounds.extents.x;
+        this.previousPosition = this.transform.position;
     }
 
     public virtual void Update()
@@ -24,16 +24,16 @@ public class RollABall : MonoBehaviour
         // Tilting along device y pushes along world x; tilting along x pushes along z.
         this.tilt.x = -Input.acceleration.y;
         this.tilt.z = Input.acceleration.x;
-        ((Component) this).GetComponent<Rigidbody>().AddForce(this.tilt * this.speed * Time.deltaTime);
+        this.GetComponent<Rigidbody>().AddForce(this.tilt * this.speed * Time.deltaTime);
     }
 
     public virtual void LateUpdate()
     {
-        Vector3 a = ((Component) this).transform.position - this.previousPosition;
+        Vector3 delta = this.transform.position - this.previousPosition;
         // Perpendicular axis so the ball turns the way it moved; one circumference gives 360
         // degrees.
-        a = new Vector3(a.z, (float) 0, -a.x);
-        ((Component) this).transform.Rotate(a / this.circ * (float) 360, Space.World);
-        this.previousPosition = ((Component) this).transform.position;
+        delta = new Vector3(delta.z, 0, -delta.x);
+        this.transform.Rotate(delta / this.circ * 360, Space.World);
+        this.previousPosition = this.transform.position;
     }
 }

@@ -10,5 +10,5 @@ public class Rotate : MonoBehaviour
     /// <summary>
     /// Euler step of one degree per second about world up, independent of frame rate.
     /// </summary>
-    public virtual void Update() => ((Component) this).transform.Rotate(Vector3.up * Time.deltaTime, Space.World);
+    public virtual void Update() => this.transform.Rotate(Vector3.up * Time.deltaTime, Space.World);
 }

@@ -34,30 +34,30 @@ public class Rotation : MonoBehaviour
     /// <summary>
     /// Moves 20% of the remaining way each frame, so smoothing speed depends on frame rate.
     /// </summary>
-    public virtual void Update() => ((Component) this).transform.rotation = Quaternion.Slerp(((Component) this).transform.rotation, (Quaternion) (this.cameraBase * (this.ConvertRotation(this.referanceRotation * Input.gyro.attitude) * Quaternion.identity)), this.lowPassFilterFactor);
+    public virtual void Update() => this.transform.rotation = Quaternion.Slerp(this.transform.rotation, this.cameraBase * this.ConvertRotation(this.referanceRotation * Input.gyro.attitude), this.lowPassFilterFactor);
     /// <summary>
     /// Negating z and w turns the gyroscope's right-handed attitude into Unity's left-handed frame.
     /// </summary>
     public virtual Quaternion ConvertRotation(Quaternion q) => new Quaternion(q.x, q.y, -q.z, -q.w);
     public virtual void UpdateCalibration()
     {
-        Vector3 a = (Vector3) (Input.gyro.attitude * -Vector3.forward);
+        Vector3 pointing = Input.gyro.attitude * -Vector3.forward;
         // Zero when the device points along z; FromToRotation needs a direction, hence the
         // identity fallback.
-        a.z = 0;
-        if (a == Vector3.zero) this.calibration = Quaternion.identity; else this.calibration = Quaternion.FromToRotation(Quaternion.identity * Vector3.up, a);
+        pointing.z = 0;
+        if (pointing == Vector3.zero) this.calibration = Quaternion.identity; else this.calibration = Quaternion.FromToRotation(Vector3.up, pointing);
     }
     
     public virtual void UpdateCameraBaseRotation()
     {
-        Vector3 a = ((Component) this).transform.forward;
+        Vector3 heading = this.transform.forward;
         // Keeps only the horizontal heading; looking straight up or down falls back to identity.
-        a.y = 0;
-        if (a == Vector3.zero) this.cameraBase = Quaternion.identity; else this.cameraBase = Quaternion.FromToRotation(Vector3.forward, a);
+        heading.y = 0;
+        if (heading == Vector3.zero) this.cameraBase = Quaternion.identity; else this.cameraBase = Quaternion.FromToRotation(Vector3.forward, heading);
     }
 
     /// <summary>
     /// Undoes a 90-degree pitch about x, then the calibration.
     /// </summary>
-    public virtual void RecalculateReferenceRotation() => this.referanceRotation = Quaternion.Inverse(Quaternion.Euler((float) 90, (float) 0, (float) 0)) * Quaternion.Inverse(this.calibration);
+    public virtual void RecalculateReferenceRotation() => this.referanceRotation = Quaternion.Inverse(Quaternion.Euler(90, 0, 0)) * Quaternion.Inverse(this.calibration);
 }

@@ -15,8 +15,8 @@ public class Shooter : MonoBehaviour
     {
         // The prefab needs a Bullet component, or the cast gives null and the assignments throw.
         // Speed is power times five, e.g. 2 gives 10.
-        Transform a = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab, ((Component) this).transform.position, ((Component) this).transform.rotation);
-        ((Bullet) ((Component) a).gameObject.GetComponent(typeof(Bullet))).speed = power * 5;
-        ((Bullet) ((Component) a).gameObject.GetComponent(typeof(Bullet))).scheibe = this.scheibe1;
+        Transform bullet = (Transform) UnityEngine.Object.Instantiate(this.prefab, this.transform.position, this.transform.rotation);
+        ((Bullet) bullet.gameObject.GetComponent(typeof(Bullet))).speed = power * 5;
+        ((Bullet) bullet.gameObject.GetComponent(typeof(Bullet))).scheibe = this.scheibe1;
     }
 }
