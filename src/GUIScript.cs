@@ -126,7 +126,7 @@ public class GUIScript:MonoBehaviour{
 		switch (gamestate){
 			case 0:
 
-			 	 RaycastHit tweest=new RaycastHit();
+			 	 RaycastHit hit=new RaycastHit();
 			if(!unlocked &&  tempdiscount)
 			{
 			TimeSpan tempTimeSpan=DateTime.Now.Subtract(temptimer);
@@ -141,14 +141,14 @@ public class GUIScript:MonoBehaviour{
 				
 				}
 			}
-			if(Physics.Raycast(this.transform.position,this.transform.forward,out tweest,50)){
-				if( tweest.transform.tag=="play" ||  tweest.transform.tag=="info" || tweest.transform.tag=="tutorial" || tweest.transform.tag=="exit"  || tweest.transform.tag=="dart"){
+			if(Physics.Raycast(this.transform.position,this.transform.forward,out hit,50)){
+				if( hit.transform.tag=="play" ||  hit.transform.tag=="info" || hit.transform.tag=="tutorial" || hit.transform.tag=="exit"  || hit.transform.tag=="dart"){
 					if(!treffer || temptransform==null){
 						treffer=true;
-						tempposition= tweest.transform.position;
-						temprotation= tweest.transform.rotation;
-						temptransform = tweest.transform;
-						 tweest.transform.position= tweest.transform.position-this.transform.forward*3;
+						tempposition= hit.transform.position;
+						temprotation= hit.transform.rotation;
+						temptransform = hit.transform;
+						 hit.transform.position= hit.transform.position-this.transform.forward*3;
 					}
 					switch(temptransform.tag){
 						case "play":
