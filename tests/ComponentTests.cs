@@ -1,4 +1,4 @@
-// Jobs 15 to 19: components that the engine runs on whatever object carries them.
+// Components that the engine runs on whatever object carries them.
 using UnityEngine;
 using Xunit;
 

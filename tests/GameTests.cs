@@ -1,4 +1,4 @@
-// Jobs 1 to 9: the game on the main camera, played through the example's scene.
+// The game on the main camera, played through the example's scene.
 using System;
 using UnityEngine;
 using Xunit;

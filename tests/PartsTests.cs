@@ -1,4 +1,4 @@
-// Jobs 10 to 14: the parts that the game uses, in the example's scene, and the rules they rest on.
+// The parts that the game uses, in the example's scene, and the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
